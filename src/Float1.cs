@@ -38,9 +38,7 @@ public class Float1 : MonoBehaviour
 
 
 		waterRot = Quaternion.Lerp (waterRot, Quaternion.LookRotation (localx, -localy), 0.02f);
-		// The rotation is not reset first, so the wave rotation is multiplied onto last frame's
-		// every frame.
-		transform.rotation *= waterRot;
+		transform.rotation = waterRot;
 
 		position.y = (water.Sample (position.x + .5f, position.z + .5f) + 0.2f) * 9;
 
