@@ -3,7 +3,7 @@ using UnityEngine;
 public class oceanMesh : MonoBehaviour
 {
 	/// <summary>
-	/// Regenerated every frame into a new Mesh; the previous one is only replaced, not destroyed.
+	/// Regenerated every frame into the one Mesh made on the first frame.
 	/// </summary>
 	Mesh mesh;
 	Vector3[] vertices;
@@ -23,7 +23,7 @@ public class oceanMesh : MonoBehaviour
 	}
 
 	void Generate() {
-		GetComponent<MeshFilter> ().mesh = mesh = new Mesh ();
+		if (mesh == null) GetComponent<MeshFilter> ().mesh = mesh = new Mesh ();
 		mesh.name = "Procedural Grid";
 
 		vertices = new Vector3[(xSize+1)*(ySize+1)];

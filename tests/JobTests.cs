@@ -88,7 +88,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void OceanGridIsMadeAnewEachFrame() {
+	public void OceanGridIsMadeEachFrameIntoOneMesh() {
 		Load("water");
 		Engine.Frame();
 		Mesh mesh = Host.ocean.mesh;
@@ -97,7 +97,7 @@ public class JobTests {
 		Assert.Equal(new[] { 0, 101, 1, 1, 101, 102 }, mesh.triangles.Take(6));
 		Assert.Equal(new[] { 10098, 10199, 10099, 10099, 10199, 10200 }, mesh.triangles.Skip(59994));
 		Engine.Frame();
-		Assert.NotSame(mesh, Host.ocean.mesh);
+		Assert.Same(mesh, Host.ocean.mesh);
 	}
 
 	[Fact]
