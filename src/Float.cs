@@ -82,7 +82,6 @@ public class Float : MonoBehaviour
 				// tilt.
 				float distance = Mathf.Sqrt (Mathf.Pow (pos.x - thispos.x, 2) + Mathf.Pow (pos.z - thispos.z, 2));
 				Vector3 diff = new Vector3 (thispos.x - pos.x, 0, thispos.z - pos.z);
-				float weight = 1;
 				Vector3 cross = Vector3.Cross (diff.normalized, transform.up);
 				Vector3 rotVector = cross * (distance * weightSensitivity);
 				// Each player nudges the shared smoothed tilt by 2% per frame, so later players in
