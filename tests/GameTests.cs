@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // One class, so the tests, which share the engine's static state, run one at a time.
-public class JobTests {
+public class GameTests {
 	static void Load(string scene) {
 		Engine.BuildScene = Host.Build;
 		SceneManager.LoadScene(scene);
