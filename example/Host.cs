@@ -87,7 +87,7 @@ public static class Host {
 		wave.time = 2;
 		raft = new GameObject("Raft").AddComponent<Float>();
 		raft.weightSensitivity = 5;
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < players.Length; i++) {
 			GameObject body = new GameObject("Player " + (i + 1) + " body") { tag = "Player" };
 			body.transform.parent = new GameObject("Player " + (i + 1)).transform;
 			body.transform.position = new Vector3(i % 2 * 2 - 1, 1, i / 2 * 2 - 1);
